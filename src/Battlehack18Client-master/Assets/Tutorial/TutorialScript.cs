@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class TutorialScript : MonoBehaviour
+{
+	public Animator anim;
+	public TutorialPanelScript[] tutorialPanelScript;
+	// Use this for initialization
+	void Start ()
+	{
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	
+	}
+
+	public void tutorialShow ()
+	{
+		tutorialPanelScript [0].animRun = true;
+		for (int i = 0; i < tutorialPanelScript.Length; i++) {
+			if (i > 0) {
+				tutorialPanelScript [i].animRun = false;
+			}
+			else {
+				StartCoroutine (tutorialPanelScript [i].animate ());
+			}
+		}
+		anim.SetTrigger ("ShowTutorial");
+		
+	}
+
+	public void tutorialHide ()
+	{
+		for (int i = 0; i < tutorialPanelScript.Length; i++) {
+			tutorialPanelScript [i].animRun = false;
+		}
+		anim.SetTrigger ("ShowHome");
+		
+	}
+}
