@@ -155,7 +155,7 @@ namespace UnityEngine {
 			try {
 				method.Invoke(m, args);
 			} catch (TargetInvocationException e) {
-				throw e.InnerException;
+				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
 			}
 			return true;
 		}

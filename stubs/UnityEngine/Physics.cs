@@ -47,7 +47,7 @@ namespace UnityEngine {
 		internal abstract bool spans(float x);
 
 		internal bool live => enabled && !destroyed && gameObject.activeInHierarchy;
-		internal Rigidbody2D body {
+		public Rigidbody2D attachedRigidbody {
 			get {
 				for (Transform t = transform; t != null; t = t.parent)
 					if (t.GetComponent<Rigidbody2D>() is Rigidbody2D rb)
@@ -134,7 +134,7 @@ namespace UnityEngine {
 				if (own.Count == 0 || rb.velocity.y > 0)
 					continue;
 				float after = own.Min(c => c.bottom);
-				float[] tops = Collider2D.all(~0).Where(g => !g.isTrigger && g.body != rb && g is BoxCollider2D && own.Any(c => c.spans(g.center.x) || g.spans(c.center.x)))
+				float[] tops = Collider2D.all(~0).Where(g => !g.isTrigger && g.attachedRigidbody != rb && g is BoxCollider2D && own.Any(c => c.spans(g.center.x) || g.spans(c.center.x)))
 					.Select(g => ((BoxCollider2D)g).max.y).Where(top => top <= before + 0.001f && top > after).ToArray();
 				if (tops.Length > 0) {
 					rb.transform.position += new Vector3(0, tops.Max() - after);
@@ -143,7 +143,7 @@ namespace UnityEngine {
 			}
 		}
 
-		private List<Collider2D> colliders() => gameObject.GetComponentsInChildren().Where(c => !c.isTrigger && c.live && c.body == this).ToList();
+		private List<Collider2D> colliders() => gameObject.GetComponentsInChildren().Where(c => !c.isTrigger && c.live && c.attachedRigidbody == this).ToList();
 	}
 
 	public static class Physics2D {

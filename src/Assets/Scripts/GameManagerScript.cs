@@ -10,6 +10,12 @@ public class GameManagerScript : MonoBehaviour
 	public static int tutorialTapTimes = 0;
 	public static int gameLevel;
 
+	void Awake() {
+		Constants.initConstants();
+		AchievementData.initAchievementData();
+		Application.LoadLevelAsync(PlayerPrefs.HasKey("ComicAnimationShown") ? 2 : 1);
+	}
+
     public static bool tutorialTapped() {
         tutorialTapTimes++;
 		if (gameLevel == 0) {
