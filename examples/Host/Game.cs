@@ -26,6 +26,8 @@ public static class Game {
 		}
 		Engine.buildScene = Scenes.build;
 		Engine.loadScene(0);
+		// The boot scene hands on to the comic at the end of its first frame.
+		Engine.frame();
 	}
 
 	public static void execute(string line) {
