@@ -55,7 +55,11 @@ public static class Game {
 			break;
 		case "hit":
 		case "leave":
-			contact(target, Engine.find(w[2]), w[0] == "hit" ? "Enter2D" : "Exit2D");
+			GameObject other = Engine.find(w[2]);
+			if (target == null || other == null)
+				Engine.print("no " + (target == null ? w[1] : w[2]));
+			else
+				contact(target, other, w[0] == "hit" ? "Enter2D" : "Exit2D");
 			break;
 		case "show":
 			Engine.print(target == null ? "no " + w[1] : describe(target));
@@ -104,17 +108,18 @@ public static class Game {
 		Engine.frame();
 	}
 
-	// What physics would report: a trigger's or a collision's message to both objects' scripts,
-	// and to the scripts of the object whose Rigidbody2D a collider belongs to.
+	// What physics would report: a trigger's or a collision's message to both colliders' scripts
+	// (an object's own collider, else its first child's), and to the scripts of the object whose
+	// Rigidbody2D a collider belongs to.
 	private static void contact(GameObject a, GameObject b, string phase) {
-		Collider2D ca = a.GetComponent<Collider2D>(), cb = b.GetComponent<Collider2D>();
+		Collider2D ca = a.GetComponentInChildren<Collider2D>(), cb = b.GetComponentInChildren<Collider2D>();
 		bool trigger = ca.isTrigger || cb.isTrigger;
 		string message = (trigger ? "OnTrigger" : "OnCollision") + phase;
-		foreach ((GameObject self, Collider2D other) in new[] { (a, cb), (b, ca) }) {
+		foreach ((Collider2D self, Collider2D other) in new[] { (ca, cb), (cb, ca) }) {
 			object arg = trigger ? other : new Collision2D { collider = other };
-			self.SendMessage(message, arg);
-			GameObject bodyObject = self.GetComponent<Collider2D>().attachedRigidbody?.gameObject;
-			if (bodyObject != null && bodyObject != self)
+			self.gameObject.SendMessage(message, arg);
+			GameObject bodyObject = self.attachedRigidbody?.gameObject;
+			if (bodyObject != null && bodyObject != self.gameObject)
 				bodyObject.SendMessage(message, arg);
 		}
 	}

@@ -76,6 +76,8 @@ namespace UnityEngine {
 
 		public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
 
+		public T GetComponentInChildren<T>() => GetComponent<T>() ?? transform.children.Select(t => t.gameObject.GetComponentInChildren<T>()).FirstOrDefault(c => c != null);
+
 		// Calls the named method on every script of this object (a button's click, an animation event).
 		public bool SendMessage(string methodName, object value = null) {
 			bool received = false;

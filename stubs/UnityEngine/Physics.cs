@@ -115,6 +115,8 @@ namespace UnityEngine {
 		public bool isKinematic;
 		public CollisionDetectionMode2D collisionDetectionMode;
 		public static float gravity = -9.81f;
+		// How far a body may stand in the ground and still be put back on its top.
+		private const float sinkTolerance = 0.1f;
 
 		public void AddForce(Vector2 force, ForceMode2D mode) {
 			velocity += mode == ForceMode2D.Impulse ? force : force * Time.fixedDeltaTime;
@@ -135,7 +137,7 @@ namespace UnityEngine {
 					continue;
 				float after = own.Min(c => c.bottom);
 				float[] tops = Collider2D.all(~0).Where(g => !g.isTrigger && g.attachedRigidbody != rb && g is BoxCollider2D && own.Any(c => c.spans(g.center.x) || g.spans(c.center.x)))
-					.Select(g => ((BoxCollider2D)g).max.y).Where(top => top <= before + 0.001f && top > after).ToArray();
+					.Select(g => ((BoxCollider2D)g).max.y).Where(top => top <= before + sinkTolerance && top > after).ToArray();
 				if (tops.Length > 0) {
 					rb.transform.position += new Vector3(0, tops.Max() - after);
 					rb.velocity.y = 0;

@@ -12,7 +12,12 @@ public class TutorialScript : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-	
+		if (GameManagerScript.tutorialShowing && GameManagerScript.finishedTransition && Input.touchCount > 0 && Input.GetTouch (0).phase == TouchPhase.Began) {
+			if (GameManagerScript.tutorialTapped ()) {
+				StartCoroutine (tutorialPanelScript [GameManagerScript.tutorialTapTimes - 1].turnOffAnim ());
+				tutorialPanelScript [GameManagerScript.tutorialTapTimes].resetAnim ();
+			}
+		}
 	}
 
 	public void tutorialShow ()
