@@ -18,6 +18,9 @@ public class Play {
 	// A start that plays the animated comic to its end and waits for the menu.
 	public string menu(params string[] lines) => start("send Comic moveToMenu", "wait 5") + type(lines);
 
+	// A start that goes from the menu to level n and waits for its fade to end.
+	public string level(int n, params string[] lines) => menu("send Menu goToLevel " + n, "wait 3.5") + type(lines);
+
 	public string type(params string[] lines) {
 		int from = printed.GetStringBuilder().Length;
 		foreach (string line in lines)
