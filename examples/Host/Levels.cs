@@ -197,7 +197,7 @@ public static partial class Scenes {
 		r.nextSprite = new Sprite("next");
 		r.audioSource = add<AudioSource>("ResultSound", t);
 		r.audioSourceButton = add<AudioSource>("ResultButtonSound", t);
-		r.audioClip = new[] { "ResultShow", "Lose", "Win", "Info" }.Select(n => clip(n, 1)).ToArray();
+		r.audioClip = new[] { "ResultShow", "Lose", "Win", "Info" }.Select(n => clip(n, 0.5f)).ToArray();
 		return r;
 	}
 

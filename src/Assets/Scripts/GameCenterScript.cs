@@ -77,7 +77,7 @@ public class GameCenterScript : MonoBehaviour
 					break;
 				}
 				int count = 0;
-				for (int i=0; i<Constants.totalStages; i++) {
+				for (int i=0; i<Constants.totalLevels; i++) {
 					for (int j=0; j<3; j++) {
 						if (DataScript.playerData.obtainedCarrot [i] [j])
 							count++;							
