@@ -201,7 +201,7 @@ namespace UnityEngine {
 	}
 
 	public enum TouchPhase {
-		Began, Moved, Stationary, Ended, Canceled
+		Began, Stationary, Ended
 	}
 
 	public struct Touch {

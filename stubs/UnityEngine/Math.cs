@@ -26,7 +26,7 @@ namespace UnityEngine {
 			return length <= maxDistanceDelta || length == 0 ? target : current + d / length * maxDistanceDelta;
 		}
 
-		public override string ToString() => $"({x:0.##}, {y:0.##})";
+		public override string ToString() => FormattableString.Invariant($"({x:0.##}, {y:0.##})");
 	}
 
 	public struct Vector3 {
@@ -47,8 +47,6 @@ namespace UnityEngine {
 		}
 
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp01(t);
-
-		public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
 	}
 
 	// Kept as its Euler angles: src/ only turns angles into a rotation and back.

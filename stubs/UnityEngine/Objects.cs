@@ -22,8 +22,6 @@ namespace UnityEngine {
 				g = g.transform.parent.gameObject;
 			g.keptOnLoad = true;
 		}
-
-		public override string ToString() => name;
 	}
 
 	public class GameObject : Object {
@@ -78,9 +76,11 @@ namespace UnityEngine {
 
 		public T GetComponentInChildren<T>() => GetComponent<T>() ?? transform.children.Select(t => t.gameObject.GetComponentInChildren<T>()).FirstOrDefault(c => c != null);
 
-		// Calls the named method on every script of this object (a button's click, an animation event).
+		// Calls the named method on every script of this active object (a button's click, an animation event).
 		public bool SendMessage(string methodName, object value = null) {
 			bool received = false;
+			if (!activeInHierarchy)
+				return false;
 			foreach (MonoBehaviour m in GetComponents<MonoBehaviour>())
 				received |= Engine.invoke(m, methodName, value);
 			return received;
@@ -90,7 +90,6 @@ namespace UnityEngine {
 	public class Component : Object {
 		public GameObject gameObject;
 		public Transform transform => gameObject.transform;
-		public string tag => gameObject.tag;
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 		public T[] GetComponents<T>() => gameObject.GetComponents<T>();
 	}
@@ -141,7 +140,7 @@ namespace UnityEngine {
 	}
 
 	// Positions add up from the parents, without their scale or rotation.
-	public class Transform : Component, IEnumerable {
+	public class Transform : Component {
 		public Vector3 localPosition;
 		public Vector3 localScale = Vector3.one;
 		public Quaternion rotation;
@@ -180,8 +179,6 @@ namespace UnityEngine {
 		}
 
 		public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-
-		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 	}
 
 	// Anchored at the parent's centre: anchoredPosition is the local position, rect is sizeDelta around it.

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace UnityEngine {
 	public enum ForceMode2D {
-		Force, Impulse
+		Impulse
 	}
 
 	public enum CollisionDetectionMode2D {
@@ -114,13 +114,12 @@ namespace UnityEngine {
 		public float gravityScale = 1;
 		public bool isKinematic;
 		public CollisionDetectionMode2D collisionDetectionMode;
-		public static float gravity = -9.81f;
+		private const float gravity = -9.81f;
 		// How far a body may stand in the ground and still be put back on its top.
 		private const float sinkTolerance = 0.1f;
 
-		public void AddForce(Vector2 force, ForceMode2D mode) {
-			velocity += mode == ForceMode2D.Impulse ? force : force * Time.fixedDeltaTime;
-		}
+		// An impulse: the body's mass is 1.
+		public void AddForce(Vector2 force, ForceMode2D mode) => velocity += force;
 
 		// One fixed step for every body: gravity, then the move, then rest on the ground beneath.
 		internal static void simulate(float dt) {
