@@ -77,7 +77,7 @@ public class LevelSelectTests {
 		Assert.Contains("TutorialLeftPaw animation plays", play.type("drag TutorialContent 900 300", "wait 2"));
 		Assert.Equal("TutorialContent: active at (-840, 0)", play.show("TutorialContent"));
 		Assert.Contains("TutorialRightPaw animation plays", play.type("drag TutorialContent 900 300", "wait 2"));
-		Assert.Equal(1, Play.find<TutorialSpriteScript>("TutorialSprites").index - 1);
+		Assert.Equal(2, Play.find<TutorialSpriteScript>("TutorialSprites").index);
 	}
 
 	[Fact]

@@ -8,7 +8,6 @@ using UnityEngine.UI;
 public static partial class Scenes {
 	// The clips of the scene loaded, by name, so that a typed line can hand one to a script.
 	public static readonly Dictionary<string, AudioClip> clips = new Dictionary<string, AudioClip>();
-	private static readonly string[] stageNames = { "Tropical Jungle", "Sakura Blossom", "Pine Woods", "Mystic Forest" };
 
 	public static void build(int index) {
 		clips.Clear();
@@ -181,7 +180,7 @@ public static partial class Scenes {
 		s.sceneTransitionScript = transition(mainCamera, canvasObject.GetComponent<CanvasGroup>());
 		s.audioSource = add<AudioSource>("MenuSound");
 		clip("Click", 0.2f);
-		s.audioClip = stageNames.Select((n, i) => clip("StageMusic" + (i + 1), 90)).ToArray();
+		s.audioClip = Enumerable.Range(1, 4).Select(i => clip("StageMusic" + i, 90)).ToArray();
 		s.exitPanel = (RectTransform)ui("ExitPanel", canvas, 0, 720).transform;
 	}
 
