@@ -777,8 +777,6 @@ public class StartScript : MonoBehaviour {
 	/// Lock levels depending on obtained carrots (or 100% in previous level).
 	/// </summary>
 	private void checkUnlocked() {
-		unlockLevels = true;
-
 		int totalCarrot = 0;
 		for (int i = 0; i < Constants.totalLevels; i++) {
 			for (int j = 0; j < 3; j++) {

@@ -44,8 +44,11 @@ public class LevelSelectTests {
 	}
 
 	[Fact]
-	public void levelsShowTheirBestPercentageAndCarrots() {
+	public void levelsStayLockedTillThePreviousIsWonThenShowTheirBestPercentageAndCarrots() {
 		play.menu();
+		Assert.Equal("Level2Unlocked: inactive at (640, 0)", play.show("Level2Unlocked"));
+		Assert.EndsWith("text \"Get 100% on Level 1 to unlock\"", play.show("Level2LockedNote"));
+		DataScript.playerData.totalWin[1] = 1;
 		DataScript.playerData.percentage[2] = 57;
 		DataScript.playerData.obtainedCarrot[2][0] = DataScript.playerData.obtainedCarrot[2][1] = true;
 		DataScript.save();
@@ -54,6 +57,7 @@ public class LevelSelectTests {
 		Assert.EndsWith("shown", play.show("Level3Carrot2"));
 		Assert.EndsWith("hidden", play.show("Level3Carrot3"));
 		Assert.EndsWith("hidden", play.show("Level1Carrot1"));
+		Assert.Equal("Level2Locked: active at (640, 0)", play.show("Level2Locked"));
 	}
 
 	[Fact]
