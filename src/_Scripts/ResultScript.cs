@@ -140,7 +140,7 @@ public class ResultScript : MonoBehaviour {
 		//Checks for achievements to be unlocked or increment
 		int totalLevelsCompleted = 0, totalLevelsWin = 0, totalPlaytime = 0,
 		totalCarrotCollected = 0;
-		for (int i = 0; i < 4; i++) {
+		for (int i = 0; i < Constants.totalStages; i++) {
 			int levelsCompleted = 0;
 			totalLevelsWin = 0;
 			for (int j = 0 + (i * 3); j < 3 + (i * 3); j++) {
@@ -221,7 +221,7 @@ public class ResultScript : MonoBehaviour {
 		while (lerpValue < 1f) {
 			//Overcomes Mathf.Lerp floating point error
 			lerpValue = (float) System.Math.Round(
-				System.Convert.ToDouble(lerpValue + lerpAddition), 2);
+				lerpValue + lerpAddition, 2);
 			//Constraints lerpValue between 0 and 1
 			if (lerpValue > 1f) {
 				lerpValue = 1f;
@@ -261,9 +261,9 @@ public class ResultScript : MonoBehaviour {
 			if (retryNextIcon.sprite == nextSprite) {
 				//Checks if the player have enough carrots to unlock next stage
 				int obtainedCarrot = 0;
-				for (int stageNum = 0; stageNum < 12; stageNum++) {
+				for (int levelNum = 0; levelNum < Constants.totalLevels; levelNum++) {
 					for (int i = 0; i < 3; i++) {
-						if (DataScript.playerData.obtainedCarrot[stageNum][i]) {
+						if (DataScript.playerData.obtainedCarrot[levelNum][i]) {
 							obtainedCarrot++;
 						}
 					}

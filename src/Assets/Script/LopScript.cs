@@ -59,7 +59,7 @@ public class LopScript : MonoBehaviour {
 	void Start () {
 		rb = GetComponent<Rigidbody2D> ();
 		anim = GetComponent<Animator> ();
-		Time.timeScale = 1.5f;
+		Time.timeScale = Constants.timeScale;
 		bounceBack = false;
 		holeDrop = false;
 		slideTrigger = false;

@@ -89,7 +89,7 @@ public class CameraScript : MonoBehaviour {
 		if (direction == 1) {
 			while (transform.position.y < 0) {
 				Vector3 temp = transform.position;
-				temp.y = (float) System.Math.Round(Convert.ToDouble(temp.y + Constants.cameraMove), 2);
+				temp.y = (float) Math.Round(temp.y + Constants.cameraMove, 2);
 				transform.position = temp;
 				yield return null;
 			}
@@ -97,7 +97,7 @@ public class CameraScript : MonoBehaviour {
 		} else if(direction == 2) {
 			while (transform.position.y > -7.2f) {
 				Vector3 temp = transform.position;
-				temp.y = (float) System.Math.Round(Convert.ToDouble(temp.y - Constants.cameraMove),2);
+				temp.y = (float) Math.Round(temp.y - Constants.cameraMove,2);
 				transform.position = temp;
 				yield return null;
 			}

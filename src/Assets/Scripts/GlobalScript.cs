@@ -117,7 +117,7 @@ public class GlobalScript : MonoBehaviour
 		carrotDisplay [carrotCount++].SetActive (true);
 	}
 
-	private System.Collections.IEnumerator DisplayResult(object[] param)
+	private IEnumerator DisplayResult(object[] param)
 	{
 		if ((int)param [1] == 4) {
 			yield return Constants.wait1s;
@@ -147,7 +147,7 @@ public class GlobalScript : MonoBehaviour
 		result.GetComponent<Animation> ().Play ();
 	}
 
-	private System.Collections.IEnumerator ShowTutorial() {
+	private IEnumerator ShowTutorial() {
 		GameManagerScript.tutorialShowing = true;
 		GameManagerScript.tutorialTapTimes = 0;
 		yield return Constants.waitForEndOfFrame;
@@ -157,7 +157,7 @@ public class GlobalScript : MonoBehaviour
 		tutorialScript.tutorialShow ();
 	}
 
-	private System.Collections.IEnumerator HideTutorial() {
+	private IEnumerator HideTutorial() {
 		GameManagerScript.tutorialHiding = false;
 		tutorialScript.tutorialHide ();
 		yield return Constants.wait1s;

@@ -45,7 +45,7 @@ public class HoleScript : MonoBehaviour
 		lop.GetComponent<LopScript> ().lopDisappear ();
 	}
 
-	private System.Collections.IEnumerator moveHole()
+	private IEnumerator moveHole()
 	{
 		float distance = (lop.transform.position.x - transform.position.x) / 2;
 		while (distance >= 0.01f) {
