@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
@@ -31,10 +30,14 @@ public class DataTests {
 	}
 
 	[Fact]
-	public void aSaveFileOfAnotherTypeIsRefused() {
+	public void aSaveFileOfAnotherTypeOrCutShortIsRefused() {
+		PlayerData kept = DataScript.playerData = new PlayerData();
 		using (FileStream file = File.Create(Application.persistentDataPath + Constants.fileName)) {
 			new BinaryFormatter().Serialize(file, new List<string> { "not a player" });
 		}
-		Assert.Throws<SerializationException>(() => DataScript.load());
+		Assert.False(DataScript.load());
+		File.WriteAllText(Application.persistentDataPath + Constants.fileName, "cut short");
+		Assert.False(DataScript.load());
+		Assert.Same(kept, DataScript.playerData);
 	}
 }

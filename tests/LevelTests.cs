@@ -11,7 +11,9 @@ public class LevelTests {
 		string start = play.menu("send Menu goToLevel 2", "wait 2");
 		Assert.Contains("scene 5 loaded\nMusicManager plays LevelMusic1", start);
 		Assert.Equal(-2.5f, at("Lop").x);
-		play.type("wait 2", "send Tree OnBecameVisible", "wait 0.1");
+		play.type("send Tree OnBecameVisible", "send Tree OnBecameInvisible", "wait 2");
+		Assert.False(Play.find<Animator>("Tree").enabled);
+		play.type("send Tree OnBecameVisible", "wait 0.1");
 		float lopX = at("Lop").x, cameraX = at("MainCamera").x;
 		Assert.True(lopX > 0 && cameraX > 2, lopX + " " + cameraX);
 		Assert.Equal(cameraX - 6.4f - 0.45f, at("Wolf").x, 2);
@@ -126,9 +128,10 @@ public class LevelTests {
 
 	[Fact]
 	public void aHoleTakesTheLopToItsDestinationAndItRunsOn() {
-		play.level(2, "wait 7", "hit Lop Hole", "wait 0.5");
+		play.level(2, "wait 6.8", "hit Lop Hole", "wait 0.5");
 		float x = at("Lop").x;
-		Assert.Equal(x, at("Lop").x, 2);
+		Assert.InRange(x, 27, 28);
+		Assert.Equal(x, at("Hole").x, 2);
 		string through = play.type("send Hole startMask", "wait 0.5");
 		Assert.Contains("Lop plays HoleIn\nLop plays HoleOut", through);
 		Assert.Equal(31, at("Lop").x, 2);

@@ -16,7 +16,7 @@ public class MusicManager : MonoBehaviour
 		}
 		else if (instance != this)
 		{
-			Destroy(this);
+			Destroy(gameObject);
 		}
 	}
 

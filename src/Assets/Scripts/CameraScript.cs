@@ -129,6 +129,7 @@ public class CameraScript : MonoBehaviour {
 			transform.position = new Vector3 (transform.position.x , transform.position.y, -10);
 			yield return null;
 		}
+		cameraMove = true;
 		if (dest.transform.position.y < -3.5f) {
 			StartCoroutine (moveCamera (2));
 		} else {

@@ -17,18 +17,23 @@ public class DataScript {
 
 	public static void save() {
 		BinaryFormatter bf = new BinaryFormatter ();
-		FileStream file = File.Create (Application.persistentDataPath + Constants.fileName);
-		bf.Serialize (file, playerData);
-		file.Close ();
+		using (FileStream file = File.Create (Application.persistentDataPath + Constants.fileName + ".tmp")) {
+			bf.Serialize (file, playerData);
+		}
+		File.Move (Application.persistentDataPath + Constants.fileName + ".tmp", Application.persistentDataPath + Constants.fileName, true);
 	}
 
 	public static bool load() {
 		if (File.Exists (Application.persistentDataPath + Constants.fileName)) {
 			BinaryFormatter bf = new BinaryFormatter ();
 			bf.Binder = new PlayerDataBinder ();
-			FileStream file = File.Open(Application.persistentDataPath + Constants.fileName, FileMode.Open);
-			playerData = (PlayerData)bf.Deserialize (file);
-			file.Close ();
+			using (FileStream file = File.Open(Application.persistentDataPath + Constants.fileName, FileMode.Open)) {
+				try {
+					playerData = (PlayerData)bf.Deserialize (file);
+				} catch (SerializationException) {
+					return false;
+				}
+			}
 			return true;
 		}
 		return false;

@@ -21,6 +21,7 @@ public class EnvironmentScript : MonoBehaviour {
 	}
 
 	void OnBecameInvisible() {
+		StopAllCoroutines ();
 		if (gameObject.GetComponent<Animation> () != null) {
 			gameObject.GetComponent<Animation> ().enabled = false;
 		} else {

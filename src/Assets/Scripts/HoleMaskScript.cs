@@ -24,7 +24,7 @@ public class HoleMaskScript : MonoBehaviour
 		float origin = -0.5f;
 		float end = 0.5f;
 
-		distance = Mathf.Abs (Mathf.Abs (lop.transform.position.x) - Mathf.Abs (transform.position.x));
+		distance = Mathf.Abs (lop.transform.position.x - transform.position.x);
 		float newX;
 		if (lop.transform.position.x > transform.position.x) {
 			newX = origin - distance*0.5f;

@@ -47,9 +47,9 @@ public class HoleScript : MonoBehaviour
 
 	private IEnumerator moveHole()
 	{
-		float distance = (lop.transform.position.x - transform.position.x) / 2;
+		float distance = Mathf.Abs (lop.transform.position.x - transform.position.x) / 2;
 		while (distance >= 0.01f) {
-			distance = (lop.transform.position.x - transform.position.x) / 2;
+			distance = Mathf.Abs (lop.transform.position.x - transform.position.x) / 2;
 			transform.position = Vector2.MoveTowards (transform.position, new Vector2 (lop.transform.position.x,transform.position.y),  2.0f * Time.deltaTime);
 			yield return null;
 		}

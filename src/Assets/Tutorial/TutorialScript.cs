@@ -28,7 +28,7 @@ public class TutorialScript : MonoBehaviour
 				tutorialPanelScript [i].animRun = false;
 			}
 			else {
-				StartCoroutine (tutorialPanelScript [i].animate ());
+				tutorialPanelScript [i].StartCoroutine (tutorialPanelScript [i].animate ());
 			}
 		}
 		anim.SetTrigger ("ShowTutorial");
