@@ -36,6 +36,7 @@ public class LevelSelectTests {
 	public void aLongDragSnapsToTheNextOrPreviousStageAndAShortOneBack() {
 		play.menu("send Menu levelSelectShow");
 		Assert.Contains("plays StageMusic2", play.type("drag LevelSelect 900 300", "wait 1"));
+		Assert.Equal("no Nothing\n", play.type("drag Nothing 900 300"));
 		Assert.Equal(1, snap.currentPanel);
 		Assert.Equal("", play.type("drag LevelSelect 900 850", "wait 1"));
 		Assert.Equal("LevelSelect: active at (-1280, 0)", play.show("LevelSelect"));

@@ -51,7 +51,10 @@ public static class Game {
 			Engine.frame();
 			break;
 		case "drag":
-			drag(target, number(w[2]), number(w[3]));
+			if (target == null)
+				Engine.print("no " + w[1]);
+			else
+				drag(target, number(w[2]), number(w[3]));
 			break;
 		case "hit":
 		case "leave":
